@@ -33,15 +33,15 @@ public class GameManager : MonoBehaviour
         }
 
         //send current list to the Ai
-        int test = ai.MeilleurMove("O", Tableau);
+        int coup = ai.MeilleurMove("O", Tableau);
 
         // Board buttons are found by name, so each button's name must equal its cell index.
-        GameObject.Find(test.ToString()).transform.Find("Text").GetComponent<Text>().text = "O";
+        GameObject.Find(coup.ToString()).transform.Find("Text").GetComponent<Text>().text = "O";
 
         // This overwrites whatever trial mark MeilleurMove left in the cell.
-        Tableau[test] = "O";
+        Tableau[coup] = "O";
 
-        GameObject.Find(test.ToString()).GetComponent<Button>().interactable = false;
+        GameObject.Find(coup.ToString()).GetComponent<Button>().interactable = false;
 
         if (Verif("O"))
         {
