@@ -26,9 +26,9 @@ public class MainMenu : MonoBehaviour
         // Check if ther is a ThemeManager if not create a new one , if yes apply isDarkTheme
         if(GameObject.Find("ThemeManager") == null)
         {
-            GameObject temp = Instantiate(ThemeManagerFormAssets);
+            GameObject themeManager = Instantiate(ThemeManagerFormAssets);
             // Instantiate adds "(Clone)" to the name, which would break every lookup by name.
-            temp.name = "ThemeManager";
+            themeManager.name = "ThemeManager";
         }
         else
         {
