@@ -70,7 +70,7 @@ public static class Program
 
     /// <summary>
     /// The scene and its background, each active label that shows a text, the disabled cells, each
-    /// panel's "isOK" and the Dropdown's option shown.
+    /// panel's "isOK" and the Dropdown's value (its caption is the label "Label").
     /// </summary>
     static void Ecran()
     {
@@ -92,7 +92,7 @@ public static class Program
         }
         foreach (Dropdown dropdown in Object.FindObjectsOfType<Dropdown>())
         {
-            Console.WriteLine($"  Dropdown shows option {dropdown.value}: {dropdown.options.ElementAtOrDefault(dropdown.value)?.text}");
+            Console.WriteLine($"  Dropdown value {dropdown.value}");
         }
     }
 

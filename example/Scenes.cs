@@ -36,8 +36,7 @@ public static class Scenes
         Label("TextOptions", "Options", options);
         Label("TextThemes", "Themes:", options);
         Dropdown dropdown = Objet("Dropdown", options).AddComponent<Dropdown>();
-        // The engine draws the option shown: the caption label holds no text of its own.
-        Label("Label", "", dropdown.transform);
+        dropdown.captionText = Label("Label", "Light Theme", dropdown.transform);
         menu.DropdownItemLabel = Label("Item Label", "", dropdown.transform).gameObject;
         menu.DropdownItemLabel.SetActive(false);
         dropdown.options.Add(new Dropdown.OptionData { text = "Light Theme" });

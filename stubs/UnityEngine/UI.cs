@@ -30,11 +30,12 @@ namespace UnityEngine.UI
         }
 
         public List<OptionData> options = new List<OptionData>();
+        public Text captionText;
         public Events.UnityEvent<int> onValueChanged = new Events.UnityEvent<int>();
         int choix;
 
         /// <summary>
-        /// Setting a new value fires onValueChanged.
+        /// Setting a new value shows its option in the caption and fires onValueChanged.
         /// </summary>
         public int value
         {
@@ -44,14 +45,31 @@ namespace UnityEngine.UI
                 if (value != choix)
                 {
                     choix = value;
+                    RefreshShownValue();
                     onValueChanged.Invoke(value);
                 }
             }
         }
 
+        /// <summary>
+        /// Also sets the value back to 0, without firing onValueChanged, and blanks the caption.
+        /// </summary>
         public void ClearOptions()
         {
             options.Clear();
+            choix = 0;
+            RefreshShownValue();
+        }
+
+        /// <summary>
+        /// Options added to the list are not shown until this is called.
+        /// </summary>
+        public void RefreshShownValue()
+        {
+            if (captionText != null)
+            {
+                captionText.text = choix < options.Count ? options[choix].text : "";
+            }
         }
     }
 }
