@@ -52,6 +52,10 @@ public class MainMenu : MonoBehaviour
             GameObject.Find("Dropdown").GetComponent<Dropdown>().ClearOptions();
             GameObject.Find("Dropdown").GetComponent<Dropdown>().options.Add(new Dropdown.OptionData() { text = "Thème Clair" });
             GameObject.Find("Dropdown").GetComponent<Dropdown>().options.Add(new Dropdown.OptionData() { text = "Thème Sombre" });
+            // ClearOptions set the value back to light and options.Add does not refresh the
+            // caption, so the applied theme is shown again.
+            GameObject.Find("Dropdown").GetComponent<Dropdown>().value = GameObject.Find("ThemeManager").GetComponent<Themes>().isDarkTheme ? 1 : 0;
+            GameObject.Find("Dropdown").GetComponent<Dropdown>().RefreshShownValue();
 
             GameObject.Find("ButtonBack").transform.Find("Text").GetComponent<Text>().text = "Retour";
             GameObject.Find("ButtonBack2").transform.Find("Text").GetComponent<Text>().text = "Retour";
@@ -90,6 +94,10 @@ public class MainMenu : MonoBehaviour
             GameObject.Find("Dropdown").GetComponent<Dropdown>().ClearOptions();
             GameObject.Find("Dropdown").GetComponent<Dropdown>().options.Add(new Dropdown.OptionData() { text = "ライトテーマ" });
             GameObject.Find("Dropdown").GetComponent<Dropdown>().options.Add(new Dropdown.OptionData() { text = "ダークテーマ" });
+            // ClearOptions set the value back to light and options.Add does not refresh the
+            // caption, so the applied theme is shown again.
+            GameObject.Find("Dropdown").GetComponent<Dropdown>().value = GameObject.Find("ThemeManager").GetComponent<Themes>().isDarkTheme ? 1 : 0;
+            GameObject.Find("Dropdown").GetComponent<Dropdown>().RefreshShownValue();
 
 
             GameObject.Find("ButtonBack").transform.Find("Text").GetComponent<Text>().text = "戻る";

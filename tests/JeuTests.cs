@@ -71,6 +71,7 @@ public class JeuTests
         Assert.Equal("VS Robot", Label("Button1P").text);
         Assert.Equal("Thèmes:", Label("TextThemes").text);
         Assert.Equal("Thème Sombre", GameObject.Find("Dropdown").GetComponent<Dropdown>().options[1].text);
+        Assert.Equal("Thème Clair", Label("Label").text);
 
         Cliquer("Button1P");
         Plateau("X", "X", "", "O", "O", "", "", "", "");
@@ -87,11 +88,17 @@ public class JeuTests
         Assert.Equal("プレイヤーと対戦", Label("Button2P").text);
         Assert.Equal(26, Label("Button2P").fontSize);
         Assert.Equal("ArialBoldUnicode", Label("ButtonCredits").font.name);
+        Program.Commande("choose 1");
 
         Cliquer("Button2P 0 1 2 4 3 5 7 6 8");
 
         Assert.Equal("ゲームオーバー\u3000引き分け！", Label("TextGameOver").text);
         Assert.Equal("ArialBoldUnicode", Label("ButtonMenu").font.name);
+
+        // Back at the menu, the dark theme chosen before is still the option shown.
+        Cliquer("ButtonMenu");
+        Assert.Equal(1, GameObject.Find("Dropdown").GetComponent<Dropdown>().value);
+        Assert.Equal("ダークテーマ", Label("Label").text);
     }
 
     [Fact]
